@@ -1,0 +1,8 @@
+namespace FeatureGenerics.ViewModel
+{
+    public enum ParameterStatus
+    {
+        Ok,
+        Invalid
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in: the host program's network layout node, one device on the bus.
+namespace NetworkLayout
+{
+    public class NetworkNode
+    {
+    }
+}
